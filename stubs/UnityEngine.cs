@@ -107,7 +107,7 @@ namespace UnityEngine
 	{
 		public Vector3 localScale = new Vector3(1f, 1f, 1f);
 		public Transform parent { get; private set; }
-		List<Transform> children = new List<Transform>();
+		internal List<Transform> children = new List<Transform>();
 
 		public void SetParent(Transform p)
 		{
@@ -119,8 +119,6 @@ namespace UnityEngine
 		{
 			return children[index];
 		}
-
-		internal List<Transform> Children { get { return children; } }
 	}
 
 	public class RectTransform : Transform
@@ -300,7 +298,7 @@ namespace UnityEngine
 				if (b.enabled)
 					b.Send("OnEnable");
 			}
-			foreach (Transform child in obj.transform.Children.ToList()) {
+			foreach (Transform child in obj.transform.children.ToList()) {
 				if (child.gameObject.activeSelf)
 					Enable(child.gameObject);
 			}
