@@ -344,6 +344,7 @@ namespace UnityEngine
 		}
 
 		// Runs a coroutine to its next yield; a WaitForSeconds holds it that long, anything else a frame.
+		// The wait is cut by a hair so that summed float frame times don't hold it one frame too many.
 		static void Resume(Routine r)
 		{
 			if (!r.body.MoveNext())
