@@ -49,7 +49,7 @@ public class VehicalSelection : MonoBehaviour {
 	bool Greater, lesser, Inc , Dec;
 
 	// Update is called once per frame
-	string ss=string.Empty;
+	string lockKey=string.Empty;
 	void Update () {
 
 		// Moves each bar by 0.01 per frame toward the selected bus's target. A bar stops falling
@@ -107,14 +107,14 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (true);
 			// The ownership key has the form "V<index>L", for example "V2L". An unset key reads as
 			// 0, meaning the bus is still locked.
-			ss = "V" + BusNumber + "L";
+			lockKey = "V" + BusNumber + "L";
 			priceTxt.text = VehicalPrices [BusNumber].ToString ();
 		} else if (BusNumber == 2) {
 			Busues [BusNumber].SetActive (false);
 			BusNumber -= 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -126,8 +126,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber -= 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -139,8 +139,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber -= 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -152,8 +152,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber -= 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -174,8 +174,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber += 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -187,8 +187,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber += 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -200,8 +200,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber += 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -213,8 +213,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber += 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
@@ -226,8 +226,8 @@ public class VehicalSelection : MonoBehaviour {
 			Busues [BusNumber].SetActive (false);
 			BusNumber += 1;
 			Busues [BusNumber].SetActive (true);
-			ss = "V" + BusNumber + "L";
-			if (PlayerPrefs.GetInt (ss) == 0) {
+			lockKey = "V" + BusNumber + "L";
+			if (PlayerPrefs.GetInt (lockKey) == 0) {
 				Lock.SetActive (true);
 				UnlockBtn.SetActive (true);
 			} else {
