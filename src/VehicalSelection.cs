@@ -252,8 +252,7 @@ public class VehicalSelection : MonoBehaviour {
 			// This static flag is set on a successful purchase. Other code is expected to read it
 			// and play the buy sound.
 			MainUtill.PlayBuySound = true;
-			string s1 = ("V" + BusNumber + "L"); 
-			PlayerPrefs.SetInt (s1, 1);
+			PlayerPrefs.SetInt ("V" + BusNumber + "L", 1);
 			userCoin.text = playercoins.ToString();  
 			Lock.SetActive (false);
 			UnlockBtn.SetActive (false);
