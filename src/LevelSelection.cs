@@ -72,9 +72,7 @@ public class LevelSelection : MonoBehaviour {
 	{
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		// LeanTween.alpha receives 255 here, while Unity alpha runs from 0 to 1, so the fade
-		// reaches full opacity early in the 0.25 seconds.
-		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),255f, 0.25f);
+		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),1f, 0.25f);
 		Next.SetActive (true);
 	}
 
@@ -82,7 +80,7 @@ public class LevelSelection : MonoBehaviour {
 	{
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),255f, 0.25f);
+		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),1f, 0.25f);
 		Back.SetActive (true);
 	}
 

@@ -29,7 +29,7 @@ public class PanalController : MonoBehaviour {
 	public void OnClickNext()
 	{
 		BlackScreen.SetActive (true);
-		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),255f, 0.25f);
+		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),1f, 0.25f);
 		Next.SetActive (true);
         // The current panel is turned off 0.1 seconds after the next one is shown, so the screen
         // never goes empty in between.

@@ -79,7 +79,7 @@ public class VehicalSelection : MonoBehaviour {
 		PlayerPrefs.SetInt ("VS", BusNumber);
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),255f, 0.25f);
+		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),1f, 0.25f);
 		Next.SetActive (true);
 	}
 
@@ -87,7 +87,7 @@ public class VehicalSelection : MonoBehaviour {
 	{
 		Current.SetActive (false);
 		BlackScreen.SetActive (true);
-		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),255f, 0.25f);
+		LeanTween.alpha(BlackScreen.GetComponent<RectTransform>(),1f, 0.25f);
 		Back.SetActive (true);
 	}
 

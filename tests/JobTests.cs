@@ -119,6 +119,13 @@ public class JobTests : IDisposable
 		Time.timeScale = 0.5f;
 		Press("BusBack");
 		Assert.Equal(1f, Time.timeScale);
+		// The black screen's alpha stays within 0..1 while it fades on each screen change.
+		foreach (string name in new[] { "Play", "BusNext", "MissionBack", "BusBack", "Play", "BusNext", "MissionNext" }) {
+			Assert.True(scene.objects[name].GetComponent<Button>().Click(), name);
+			Engine.Run(0.02f);
+			Assert.InRange(scene.objects["BlackScreen"].GetComponent<RectTransform>().alpha, 0f, 1f);
+			Engine.Run(1f);
+		}
 	}
 
 	[Fact]
